@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class StoneController : MonoBehaviour
+{
+
+	public GameObject particle;
+    public float scaleX;
+
+	void OnCollisionEnter2D(Collision2D coll) {
+        // Each collision spawns a new dust particle at the stone, flipped or stretched
+        // horizontally by scaleX.
+        GameObject tmpObj = Instantiate (particle, new Vector2(transform.position.x, transform.position.y), transform.rotation) as GameObject;
+        tmpObj.transform.localScale = new Vector3(scaleX, 1, 1);
+        tmpObj.transform.parent = gameObject.transform;
+	}
+}
