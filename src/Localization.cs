@@ -187,19 +187,21 @@ public static class Localization
     static Dictionary<string, string> dict;
 
     /// <summary>
-    /// Always picks the English table; neither the stored language nor dictTR is read here.
+    /// The stored language picks the table: "Turkish" gives dictTR, anything else or nothing
+    /// English.
     /// </summary>
     public static void InitLanguageStrings()
     {
-        dict = dictEN;
+        dict = PlayerPrefs.GetString(languageKey) == "Turkish" ? dictTR : dictEN;
     }
 
     /// <summary>
-    /// Only stores the choice; the active table does not change until a lookup uses it.
+    /// Stores the choice and applies it at once.
     /// </summary>
     public static void SetLanguage(string language)
     {
         PlayerPrefs.SetString(languageKey, language);
+        InitLanguageStrings();
     }
 
     /// <summary>

@@ -15,6 +15,10 @@ public class MainCameraController : MonoBehaviour
     MountainManager mountain2Manager;
     // Close to character mountain manager instance
     MountainManager mountain3Manager;
+    // Lava layers, farthest first
+    Lava1Manager lava1Manager;
+    Lava2Manager lava2Manager;
+    Lava3Manager lava3Manager;
     // Efects of the ground dust
     Transform dustParticle;
     // X offset between character and camera
@@ -36,6 +40,9 @@ public class MainCameraController : MonoBehaviour
         mountain1Manager = GameObject.Find("Mountain1Manager").GetComponent<MountainManager>();
         mountain2Manager = GameObject.Find("Mountain2Manager").GetComponent<MountainManager>();
         mountain3Manager = GameObject.Find("Mountain3Manager").GetComponent<MountainManager>();
+        lava1Manager = GameObject.Find("Lava1Manager").GetComponent<Lava1Manager>();
+        lava2Manager = GameObject.Find("Lava2Manager").GetComponent<Lava2Manager>();
+        lava3Manager = GameObject.Find("Lava3Manager").GetComponent<Lava3Manager>();
         dustParticle = transform.gameObject.transform.FindChild("DustParticle");
     }
 
@@ -57,6 +64,9 @@ public class MainCameraController : MonoBehaviour
         mountain3Manager.Init();
         mountain2Manager.Init();
         mountain1Manager.Init();
+        lava3Manager.Init();
+        lava2Manager.Init();
+        lava1Manager.Init();
     }
 
     void LateUpdate()
@@ -71,6 +81,9 @@ public class MainCameraController : MonoBehaviour
             mountain1Manager.UpdatePosition(diffX);
             mountain2Manager.UpdatePosition(diffX);
             mountain3Manager.UpdatePosition(diffX);
+            lava1Manager.UpdatePosition(diffX);
+            lava2Manager.UpdatePosition(diffX);
+            lava3Manager.UpdatePosition(diffX);
 
             tmpX = transform.position.x;
         }
