@@ -97,6 +97,10 @@ public static class SceneBuilder
         energy.energyVideoAnim = Prefab("EnergyVideoAnim", typeof(DestroyerByTime));
         energy.energyFullAnim = Prefab("EnergyFullAnim", typeof(DestroyerByTime));
         energy.energyUnlimitedAnim = Prefab("EnergyUnlimitedAnim", typeof(DestroyerByTime));
+        foreach (GameObject anim in new[] { energy.energyVideoAnim, energy.energyFullAnim, energy.energyUnlimitedAnim })
+        {
+            anim.GetComponent<DestroyerByTime>().seconds = 1f;
+        }
 
         GameObject number = Make("LevelNumber", canvas);
         LevelNumberController numberController = number.AddComponent<LevelNumberController>();

@@ -48,12 +48,21 @@ public abstract class SceneTest : IDisposable
     }
 
     /// <summary>
-    /// Runs example commands, one a line, and returns what they printed.
+    /// Runs example commands, one a line, and returns what they and the game printed.
     /// </summary>
     protected static string Do(params string[] commands)
     {
         var output = new StringWriter();
-        foreach (string command in commands) Program.Run(command, output);
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            foreach (string command in commands) Program.Run(command, output);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
         return output.ToString();
     }
 
