@@ -98,6 +98,16 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// As a new process: nothing loaded, the clock at 0.
+        /// </summary>
+        public static void Reset()
+        {
+            Unload();
+            Time.time = 0f;
+            frameCount = 0;
+        }
+
+        /// <summary>
         /// Runs frames of the given length until the seconds have passed.
         /// </summary>
         public static void Run(float seconds, float deltaTime = 1f / 60f)

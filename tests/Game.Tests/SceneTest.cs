@@ -26,7 +26,7 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
-        Host.Unload();
+        Host.Reset();
         PlayerPrefs.DeleteAll();
         Advertisement.testReady = true;
         Advertisement.testResult = ShowResult.Finished;
