@@ -106,6 +106,7 @@ public static class SceneBuilder
         LevelNumberController numberController = number.AddComponent<LevelNumberController>();
         numberController.levelNumberText = Make("LevelNumberText", number, 0f, 0f, typeof(Text)).GetComponent<Text>();
         numberController.mark = Make("Mark", number);
+        numberController.mark.SetActive(false);
 
         foreach (string field in panelNames)
         {

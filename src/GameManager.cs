@@ -73,7 +73,6 @@ public class GameManager : MonoBehaviour
     {
         if (playOnLoad)
         {
-            playOnLoad = false;
             Invoke("Play", 0f);
         }
     }

@@ -144,7 +144,14 @@ public class GameFlowTests : SceneTest
     {
         Load();
         DayNightController dayNight = Find<DayNightController>("DayNight");
+        var blank = new Color(0f, 0f, 0f, 0f);
+        Find<ParticleSystem>("RobotDustParticleSystem").startColor = blank;
+        Find<ParticleSystem>("Main Camera/DustParticle").startColor = blank;
+        Find<SpriteRenderer>("Level1(Clone)/Lands/Land2").color = blank;
+        Find("Mountain2Manager").transform.GetChild(0).GetComponent<SpriteRenderer>().color = blank;
+        dayNight.InitLate(Find("Level1(Clone)"));
         float minutes = (dayNight.GetMarsDayMinutes() + 1010) % 1480;
+        Assert.NotEqual(blank, Find<ParticleSystem>("RobotDustParticleSystem").startColor);
         Color ground = Find<ParticleSystem>("RobotDustParticleSystem").startColor;
         Color sky = Find<SpriteRenderer>("Sky").color;
         Assert.Equal(ground, Find<SpriteRenderer>("Level1(Clone)/Lands/Land2").color);

@@ -48,6 +48,9 @@ public class PanelTests : SceneTest
             Assert.Equal(score.ToString(), Text(complete + "/bestScoreText"));
             Do("press " + complete + " OnClickContinueButton", "wait 0.2");
         }
+        Assert.Null(Find("Level4(Clone)"));
+        Assert.NotNull(Find("Level5(Clone)"));
+        Assert.NotNull(Find("Level6(Clone)"));
     }
 
     [Fact]
@@ -64,12 +67,12 @@ public class PanelTests : SceneTest
 
         // Stage 20's own achievement comes first.
         Load(19);
-        while (CAchievementManager.IsCompleteNewAchievement()) { }
+        for (int i = 0; i < 3; i++) CAchievementManager.IsCompleteNewAchievement();
         Do("press GameManager Play", "press GameManager CompleteLevel 100", "wait 1.2");
         Assert.Equal("CAchievementPanel", Panels());
 
         Load(28);
-        while (CAchievementManager.IsCompleteNewAchievement()) { }
+        for (int i = 0; i < 3; i++) CAchievementManager.IsCompleteNewAchievement();
         Do("press GameManager Play", "press GameManager CompleteLevel 100", "wait 1.2");
         Assert.Equal("AlertMessagePanel", Panels());
         foreach (string next in new[] { "CAchievementPanel", "LevelCompletedPanel" })
@@ -128,10 +131,12 @@ public class PanelTests : SceneTest
         Assert.Equal(Camera.main.transform.position.x, fireworks.transform.position.x);
         Assert.Equal(2f, fireworks.GetComponentsInChildren<ParticleSystem>()[0].startSize);
 
-        Do("press Canvas/CongratsPanel OnClickAchievementButton", "wait 0.2", "press Canvas ShowCongratsPanel", "wait 0.2");
-        Assert.Equal("CongratsPanel", Panels());
         Do("wait 3");
         Assert.Null(Find("Main Camera/Fireworks(Clone)"));
+        Do("press Canvas/CongratsPanel OnClickAchievementButton", "wait 0.2");
+        Assert.Equal("AchievementPanel", Panels());
+        Do("press Canvas ShowCongratsPanel", "wait 0.2");
+        Assert.Equal("CongratsPanel", Panels());
         Assert.Null(Find("Main Camera/Fireworks(Clone)"));
 
         string shared = Do("press Canvas/CongratsPanel OnClickShareButton");
