@@ -31,7 +31,7 @@ public static class SceneBuilder
         gameManager.earthQuakeLevelNumbers = new[] { 12, 19, 26 };
         gameManager.earthQuake = Prefab("EarthQuake", typeof(EarthQuakeController), typeof(AudioSource));
 
-        GameObject camera = Make("Main Camera", null, 16f, 0f, typeof(Camera), typeof(MainCameraController));
+        GameObject camera = Make("Main Camera", null, 0f, 0f, typeof(Camera), typeof(MainCameraController));
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(16f, 0f, -10f);
         Make("DustParticle", camera, 0f, -3f, typeof(ParticleSystem));

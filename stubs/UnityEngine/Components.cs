@@ -69,15 +69,16 @@ namespace UnityEngine
         public float startSize = 1f;
         public float startSpeed = 5f;
         public float startLifetime = 5f;
-        public bool isPlaying { get; private set; }
 
+        /// <summary>
+        /// Nothing is emitted here.
+        /// </summary>
         public void Clear()
         {
         }
 
         public void Play()
         {
-            isPlaying = true;
         }
     }
 

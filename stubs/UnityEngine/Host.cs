@@ -37,7 +37,7 @@ namespace UnityEngine
         /// </summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
-        public static int frameCount { get; private set; }
+        static int frameCount;
 
         public static void RegisterScene(int index, Action builder)
         {
@@ -394,7 +394,7 @@ namespace UnityEngine
         {
             if (from is Behaviour b) ((Behaviour)to).enabledFlag = b.enabledFlag;
             Assembly engine = typeof(Object).Assembly;
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Transform) && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {

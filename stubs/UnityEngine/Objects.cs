@@ -108,10 +108,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -119,8 +115,6 @@ namespace UnityEngine
             Attach(transform);
             Host.objects.Add(this);
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return activeFlag; } }
 
@@ -254,7 +248,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>()
@@ -265,11 +258,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return go.GetComponentsInChildren<T>();
-        }
-
-        public bool CompareTag(string otherTag)
-        {
-            return go.CompareTag(otherTag);
         }
     }
 
