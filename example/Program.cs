@@ -31,7 +31,6 @@ public static class Program
     public static void Run(string line, TextWriter output)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
         switch (words[0])
         {
             case "wait":
@@ -46,6 +45,7 @@ public static class Program
                 Host.Broadcast("OnApplicationPause", words[0] == "pause");
                 return;
         }
+        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
         if (target == null)
         {
             output.WriteLine("no active object " + (words.Length > 1 ? words[1] : "named"));

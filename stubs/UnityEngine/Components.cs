@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Host.objects.Where(o => o.tag == "MainCamera").ToList())
+                foreach (GameObject go in Host.objects.Where(o => o.tag == "MainCamera"))
                 {
                     Camera camera = go.GetComponent<Camera>();
                     if (camera && camera.enabled && go.InScene && go.activeInHierarchy) return camera;

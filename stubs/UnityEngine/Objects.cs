@@ -63,7 +63,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (var pair in map.ToList())
+            foreach (var pair in map)
             {
                 if (pair.Key is Component c && !(c is Transform))
                 {
