@@ -124,7 +124,7 @@ public class DayNightController : MonoBehaviour {
 		// Subtracting a default DateTime gives the time elapsed since year 1.
 		TimeSpan ts = localZone.ToUniversalTime( DateTime.Now ) - new DateTime();
 		// The cycle is 1480 minutes long, so the result is always in [0, 1480).
-		return (float)ts.TotalMinutes % 1480;
+		return (float)(ts.TotalMinutes % 1480);
 	}
 
 	/// <summary>

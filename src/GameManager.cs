@@ -106,6 +106,7 @@ public class GameManager : MonoBehaviour
         PanelMngr.CloseAllPanel();
         isPlay = true;
         Camera.main.GetComponent<MainCameraController>().Play();
+        CheckEarthQuake();
     }
 
     /// <summary>
@@ -141,10 +142,11 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Play goes on after the level-completed panel.
+    /// Play goes on after the level-completed panel, into a new attempt at the next stage.
     /// </summary>
     public void UnPause()
     {
+        ScoreMngr.AddAttempt(PlayingLevelNumber);
         isPlay = true;
     }
 
@@ -154,6 +156,14 @@ public class GameManager : MonoBehaviour
         {
             Instantiate(earthQuake);
         }
+    }
+
+    /// <summary>
+    /// What the language panel's buttons call.
+    /// </summary>
+    public void SetLanguage(string language)
+    {
+        Localization.SetLanguage(language);
     }
 
     /// <summary>

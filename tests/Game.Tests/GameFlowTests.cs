@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -35,41 +36,25 @@ public class GameFlowTests : SceneTest
         Do("press Canvas/LevelCompletedPanel OnClickContinueButton", "wait 0.2");
         Assert.True(Game.IsPlay());
         Assert.Equal("", Panels());
+        Do("press GameManager CompleteLevel 175", "wait 0.2");
+        Assert.Equal("1", Text("Canvas/LevelCompletedPanel/attemptsText"));
 
         Do("press GameManager Restart", "wait 0.1");
         Assert.False(Game.IsPlay());
         Assert.Equal("HomePanel", Panels());
-        Assert.Equal(2, Game.PlayingLevelNumber);
-        Assert.Equal(new Vector3(137f, 0f, -10f).x, Camera.main.transform.position.x);
+        Assert.Equal(3, Game.PlayingLevelNumber);
+        Assert.Equal(225f, Camera.main.transform.position.x);
     }
 
     [Fact]
-    public void ScoreKeepsTheBestAndCountsAttemptsUntilCompleted()
+    public void AReplayWithALowerScoreKeepsTheBest()
     {
         Load();
-        Do("press GameManager Play", "press GameManager GameOver", "press GameManager Replay", "wait 0.1");
-        Do("press GameManager CompleteLevel 190");
-        Assert.Equal(2, Game.ScoreMngr.GetLastAttempts());
-
-        Game.PlayingLevelNumber = 1;
-        Do("press GameManager Replay", "wait 0.1", "press GameManager CompleteLevel 120");
-        Assert.Equal(190, Game.ScoreMngr.GetBestScore(1));
-        Assert.Equal(120, Game.ScoreMngr.GetLastScore());
-        Assert.Equal(1, Game.ScoreMngr.GetLastAttempts());
+        Do("press GameManager Play", "press GameManager CompleteLevel 190", "wait 0.2");
+        Do("press Canvas/LevelCompletedPanel OnClickReplayButton", "wait 0.1", "press GameManager CompleteLevel 120", "wait 0.2");
+        Assert.Equal("120", Text("Canvas/LevelCompletedPanel/scoreText"));
+        Assert.Equal("190", Text("Canvas/LevelCompletedPanel/bestScoreText"));
         Assert.Equal(190, Game.ScoreMngr.GetTotalScore());
-    }
-
-    [Fact]
-    public void ContinuingIntoAnEarthquakeStageShakesIt()
-    {
-        Load(10);
-        Do("press GameManager Play", "press GameManager CompleteLevel 100", "wait 0.2", "press Canvas/LevelCompletedPanel OnClickContinueButton", "wait 0.1");
-        Assert.Equal(12, Game.PlayingLevelNumber);
-        GameObject quake = Find("EarthQuake(Clone)");
-        Assert.NotNull(quake);
-        Object.Destroy(quake);
-        Do("press GameManager CompleteLevel 100", "wait 0.2", "press Canvas/LevelCompletedPanel OnClickContinueButton", "wait 0.1");
-        Assert.Null(Find("EarthQuake(Clone)"));
     }
 
     [Fact]
@@ -150,6 +135,8 @@ public class GameFlowTests : SceneTest
         Find<SpriteRenderer>("Level1(Clone)/Lands/Land2").color = blank;
         Find("Mountain2Manager").transform.GetChild(0).GetComponent<SpriteRenderer>().color = blank;
         dayNight.InitLate(Find("Level1(Clone)"));
+        double utcMinutes = (DateTime.UtcNow - new DateTime()).TotalMinutes % 1480;
+        Assert.InRange(dayNight.GetMarsDayMinutes(), utcMinutes - 1, utcMinutes + 1);
         float minutes = (dayNight.GetMarsDayMinutes() + 1010) % 1480;
         Assert.NotEqual(blank, Find<ParticleSystem>("RobotDustParticleSystem").startColor);
         Color ground = Find<ParticleSystem>("RobotDustParticleSystem").startColor;

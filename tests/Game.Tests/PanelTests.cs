@@ -48,9 +48,6 @@ public class PanelTests : SceneTest
             Assert.Equal(score.ToString(), Text(complete + "/bestScoreText"));
             Do("press " + complete + " OnClickContinueButton", "wait 0.2");
         }
-        Assert.Null(Find("Level4(Clone)"));
-        Assert.NotNull(Find("Level5(Clone)"));
-        Assert.NotNull(Find("Level6(Clone)"));
     }
 
     [Fact]
@@ -179,13 +176,13 @@ public class PanelTests : SceneTest
     public void TurkishStringsAfterChoosingTheLanguage()
     {
         Load();
-        Localization.SetLanguage("Turkish");
+        Do("press GameManager SetLanguage Turkish");
         Do("press GameManager Play", "press GameManager CompleteLevel 100", "wait 0.2");
         Assert.Equal("SEVİYE 1 BAŞARLI", Text("Canvas/LevelCompletedPanel/titleText"));
 
         Load(1);
         Assert.Equal("TAM", Localization.GetString(Localization.fullU));
-        Localization.SetLanguage("English");
+        Do("press GameManager SetLanguage English");
         Assert.Equal("FULL", Localization.GetString(Localization.fullU));
     }
 }

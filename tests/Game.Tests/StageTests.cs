@@ -238,13 +238,19 @@ public class StageTests : SceneTest
     }
 
     [Fact]
-    public void EarthquakeShakesTheCameraThenSettlesAndGoes()
+    public void EarthquakeOnPlayOrContinueShakesTheCameraThenSettlesAndGoes()
     {
         Play(12);
-        Do("press GameManager CheckEarthQuake", "wait 2");
+        Do("press GameManager Play", "wait 2");
         Assert.NotEqual(0f, Camera.main.transform.position.y);
         Do("wait 31");
         Assert.Null(Find("EarthQuake(Clone)"));
         Assert.Equal(0f, Camera.main.transform.position.y);
+
+        Play(11);
+        Do("press GameManager Play", "wait 2");
+        Assert.Null(Find("EarthQuake(Clone)"));
+        Do("press GameManager CompleteLevel 100", "wait 0.2", "press Canvas/LevelCompletedPanel OnClickContinueButton", "wait 2");
+        Assert.NotNull(Find("EarthQuake(Clone)"));
     }
 }

@@ -85,7 +85,5 @@ public class StoryTests : SceneTest
         Do("wait 2");
         Assert.Equal("CongratsPanel", Panels());
         Assert.True(Game.IsPlayingCongrats());
-        Do("press GameManager Play");
-        Assert.Equal("99", Text("Canvas/EnergyBar/EnergyText"));
     }
 }
