@@ -44,6 +44,13 @@ public static class Program
             case "resume":
                 Host.Broadcast("OnApplicationPause", words[0] == "pause");
                 return;
+            case "press":
+            case "touch":
+            case "show":
+                break;
+            default:
+                output.WriteLine("unknown command " + words[0]);
+                return;
         }
         GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
         if (target == null)
@@ -68,23 +75,23 @@ public static class Program
                 }
                 output.WriteLine("  active: " + string.Join(", ", target.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)));
                 break;
-            default:
-                output.WriteLine("unknown command " + words[0]);
-                break;
         }
     }
 
     /// <summary>
     /// A click: calls the public method on the object's component that has it, with the argument
-    /// as int, float, bool or text.
+    /// as int, float, bool or text; without one, a single optional parameter takes its default.
     /// </summary>
     static void Press(GameObject target, string methodName, string argument, TextWriter output)
     {
         foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
         {
-            MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1));
+            MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1
+                && (argument == null ? m.GetParameters().All(p => p.IsOptional) : m.GetParameters().Length == 1));
             if (method == null) continue;
-            object[] arguments = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType) };
+            ParameterInfo[] parameters = method.GetParameters();
+            object[] arguments = parameters.Length == 0 ? null
+                : new[] { argument == null ? parameters[0].DefaultValue : Convert.ChangeType(argument, parameters[0].ParameterType) };
             try
             {
                 method.Invoke(behaviour, arguments);

@@ -28,7 +28,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         /// <summary>
-        /// No animation runs here; the trigger is only set.
+        /// No animation runs here; the trigger is ignored.
         /// </summary>
         public void SetTrigger(string name)
         {

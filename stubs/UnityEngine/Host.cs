@@ -387,8 +387,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Copies what the engine serialises: every field of its own components, and the public or
-        /// [SerializeField] fields of scripts; references into the copied hierarchy are re-pointed.
+        /// Copies what the engine serialises: every field of its own components, and the public
+        /// fields of scripts; references into the copied hierarchy are re-pointed.
         /// </summary>
         internal static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
@@ -398,7 +398,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t.Assembly != engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (t.Assembly != engine && !f.IsPublic) continue;
                     object value = f.GetValue(from);
                     if (value is Object o && map.TryGetValue(o, out Object mapped)) value = mapped;
                     f.SetValue(to, value);

@@ -409,9 +409,4 @@ namespace UnityEngine
             this.seconds = seconds;
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
-    {
-    }
 }
