@@ -192,6 +192,8 @@ public class EnergyController : MonoBehaviour {
 	public void UnlimitedEnergy() {
 		unlimited = true;
 		PlayerPrefs.SetInt (UNLIMITED_ENERGY_KEY, 1);
+		StopEnergyTimer ();
+		energyTimeText.gameObject.SetActive (false);
 		Instantiate (energyUnlimitedAnim).transform.SetParent (transform);
 		// 1000 marks unlimited for the count-up animation only. The stored energy is left
 		// unchanged.

@@ -196,6 +196,6 @@ public class LevelCompleteController : MonoBehaviour
     {
         GameManager.instance.SocialMngr.Share(false);
 
-        GameAnalytics.Share(GameManager.instance.PlayingLevelNumber);
+        GameAnalytics.Share(GameManager.instance.LastCompletedLevelNumber);
     }
 }

@@ -115,6 +115,7 @@ public class MainCameraController : MonoBehaviour
 
     public void UnPause()
     {
+        CancelInvoke("Pause1");
         dustParticle.localPosition = new Vector2(0f, dustParticle.localPosition.y);
         // Takes the current gap as the new offset so the camera does not jump when it starts
         // following again.

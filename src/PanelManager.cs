@@ -34,6 +34,7 @@ public class PanelManager : MonoBehaviour {
         homePanel.SetActive(false);
         settingsPanel.SetActive(false);
         achievementPanel.SetActive(false);
+        cAchievementPanel.SetActive(false);
         selectLevelPanel.SetActive(false);
         congratsPanel.SetActive(false);
         gameOverPanel.SetActive(false);
@@ -52,6 +53,7 @@ public class PanelManager : MonoBehaviour {
 
         settingsPanel.SetActive(false);
         achievementPanel.SetActive(false);
+        cAchievementPanel.SetActive(false);
         selectLevelPanel.SetActive(false);
         congratsPanel.SetActive(false);
         gameOverPanel.SetActive(false);

@@ -300,6 +300,11 @@ namespace UnityEngine
             Host.invokes.Add(new Host.Invocation { owner = this, methodName = methodName, due = Time.time + time, order = Host.invokeOrder++ });
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Host.StartCoroutine(this, routine, null);

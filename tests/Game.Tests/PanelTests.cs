@@ -105,7 +105,7 @@ public class PanelTests : SceneTest
         Assert.NotNull(Find(complete + "/continueButton"));
         string shared = Do("press " + complete + " OnClickShareButton");
         Assert.Contains("I%20completed%20level%207%20", shared);
-        Assert.Contains("[Analytics] share level=8", shared);
+        Assert.Contains("[Analytics] share level=7", shared);
 
         Do("press " + complete + " OnClickReplayButton", "wait 0.1");
         Assert.Equal(7, Game.PlayingLevelNumber);
