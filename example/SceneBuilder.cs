@@ -54,8 +54,8 @@ public static class SceneBuilder
         }
         levelManager.levelComingSoon = Prefab("LevelComingSoon");
         levelManager.levelComingSoon.transform.position = new Vector2(2700f, 0f);
-        levelManager.store1Begin = Story1Begin();
-        levelManager.store1End = Story1End();
+        levelManager.story1Begin = Story1Begin();
+        levelManager.story1End = Story1End();
 
         Make("Sky", null, 16f, 2f, typeof(SpriteRenderer), typeof(SkyController));
         Make("FrontBottom", null, 0f, -5f, typeof(SpriteRenderer));

@@ -109,9 +109,9 @@ public class DayNightController : MonoBehaviour {
 
 	/// <summary>
 	/// The level.
-	/// tmpLevel to apply foreground layers color in canyon level or none light color levels.
+	/// currentLevel to apply foreground layers color in canyon level or none light color levels.
 	/// </summary>
-	private GameObject tmpLevel;
+	private GameObject currentLevel;
 
 	/// <summary>
 	/// Gets the mars day minutes.
@@ -132,7 +132,7 @@ public class DayNightController : MonoBehaviour {
 	/// </summary>
 	/// <param name="level">Level.</param>
 	public void InitLate(GameObject level) {
-		tmpLevel = level;
+		currentLevel = level;
 		// Adding 1010 shifts the phase of the cycle while keeping the range [0, 1480).
 		dayMinutes = (GetMarsDayMinutes() + 1010) % 1480;
 
@@ -226,10 +226,10 @@ public class DayNightController : MonoBehaviour {
 		// Only direct children of each object tagged "Lands" are recoloured. Each child must have
 		// a SpriteRenderer.
 		GameObject[] lands = GameObject.FindGameObjectsWithTag ("Lands");
-		foreach(GameObject child in lands) {
-			foreach (Transform childChild in child.transform)
+		foreach(GameObject land in lands) {
+			foreach (Transform child in land.transform)
 			{
-				childChild.GetComponent <SpriteRenderer>().color = groundColor;
+				child.GetComponent <SpriteRenderer>().color = groundColor;
 			}
 		}
 		// Canyons and GroundBackManager are looked up under the level passed in. The Mountain

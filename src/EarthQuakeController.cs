@@ -7,9 +7,9 @@ using UnityEngine;
 public class EarthQuakeController : MonoBehaviour {
 
 	/// <summary>
-	/// The orignal y position.
+	/// The original y position.
 	/// </summary>
-	private float orignalY;
+	private float originalY;
 
 	/// <summary>
 	/// Shake range. Speed changes also.
@@ -58,7 +58,7 @@ public class EarthQuakeController : MonoBehaviour {
 	void Start () {
 		audioSource = GetComponent<AudioSource>();
 		direction = TOP;
-		orignalY = Camera.main.transform.position.y;
+		originalY = Camera.main.transform.position.y;
 		// Four ramp-up steps over three seconds. ChangeShakeUp stops at rate 3, so the fourth call
 		// does nothing.
 		Invoke ("ChangeShakeUp", 1f);
@@ -66,31 +66,31 @@ public class EarthQuakeController : MonoBehaviour {
 		Invoke ("ChangeShakeUp", 2f);
 		Invoke ("ChangeShakeUp", 3f);
 
-		int rand = 0;
+		int quakeSeconds = 0;
 		// Random.Range with ints excludes the upper bound, so this picks 1, 2 or 3. That sets the
 		// quake length to 5, 16 or 26 seconds before the ramp-down.
 		switch (Random.Range (1, 4)) {
 		case 1:
-			rand = 5;
+			quakeSeconds = 5;
 			break;
 		case 2:
-			rand = 16;
+			quakeSeconds = 16;
 			// The impact sound plays only in the longer quakes: once at 7 seconds, and again at 19
 			// seconds for the longest.
 			Invoke ("PlayAudio", 7f);
 			break;
 		case 3:
-			rand = 26;
+			quakeSeconds = 26;
 			Invoke ("PlayAudio", 7f);
 			Invoke ("PlayAudio", 19f);
 			break;
 		}
 		// Four ramp-down calls take the rate from 3 to -1. The fourth call destroys this object,
-		// rand+6 seconds after Start.
-		Invoke ("ChangeShakeDown", rand);
-		Invoke ("ChangeShakeDown", 1 + rand);
-		Invoke ("ChangeShakeDown", 4 + rand);
-		Invoke ("ChangeShakeDown", 6 + rand);
+		// quakeSeconds+6 seconds after Start.
+		Invoke ("ChangeShakeDown", quakeSeconds);
+		Invoke ("ChangeShakeDown", 1 + quakeSeconds);
+		Invoke ("ChangeShakeDown", 4 + quakeSeconds);
+		Invoke ("ChangeShakeDown", 6 + quakeSeconds);
 	}
 
 	private void PlayAudio() {
@@ -121,7 +121,7 @@ public class EarthQuakeController : MonoBehaviour {
 
 		// At rate 0 the speed is 0, so the camera is snapped back to its recorded original height.
 		if (shakeRate <= 0) {
-			Camera.main.transform.position = new Vector3 (Camera.main.transform.position.x, orignalY, Camera.main.transform.position.z);
+			Camera.main.transform.position = new Vector3 (Camera.main.transform.position.x, originalY, Camera.main.transform.position.z);
 		}
 		// Only the fourth ramp-down reaches -1. The Invoke calls alone take the rate up to 3
 		// first, so the rate is never -1 earlier.
@@ -139,12 +139,12 @@ public class EarthQuakeController : MonoBehaviour {
 			Camera.main.transform.position += new Vector3 (0, shakeSpeed * Time.deltaTime, 0);
 			// Direction flips once the camera passes the band edge. Overshoot is at most one frame
 			// of movement.
-			if (Camera.main.transform.position.y >= orignalY + shakeRange) {
+			if (Camera.main.transform.position.y >= originalY + shakeRange) {
 				direction = BOTTOM;
 			}
 		} else {
 			Camera.main.transform.position -= new Vector3 (0, shakeSpeed * Time.deltaTime, 0);
-			if (Camera.main.transform.position.y <= orignalY - shakeRange) {
+			if (Camera.main.transform.position.y <= originalY - shakeRange) {
 				direction = TOP;
 			}
 		}

@@ -25,9 +25,9 @@ public class Lava1Manager : MonoBehaviour
     private void Createlava(Vector2 lavaPosition)
     {
         // 1. lava만큼 추가하고
-        GameObject lava1_ = Instantiate(lava1, lavaPosition, lava1.transform.rotation);
-        lava1_.transform.SetParent(transform);
-        lava1List.Add(lava1_);
+        GameObject newLava = Instantiate(lava1, lavaPosition, lava1.transform.rotation);
+        newLava.transform.SetParent(transform);
+        lava1List.Add(newLava);
     }
 
     /// <summary>
@@ -37,13 +37,13 @@ public class Lava1Manager : MonoBehaviour
     {
         // 이동하기
         Move(diffX);
-        int targetIndex2 = lava1List.Count - 1;
+        int lastIndex = lava1List.Count - 1;
 
         // lava로 카메라가 들어오게 되면 다음lava 만들어지게 하기
-        if (Camera.main.transform.position.x > lava1List[targetIndex2].transform.position.x)
+        if (Camera.main.transform.position.x > lava1List[lastIndex].transform.position.x)
         {
             // Each new strip sits 20.48 to the right of the last, e.g. last at 10 gives 30.48.
-            Vector2 lavaPosition = new Vector2(lava1List[targetIndex2].transform.position.x + 20.48f, lava1.transform.position.y);
+            Vector2 lavaPosition = new Vector2(lava1List[lastIndex].transform.position.x + 20.48f, lava1.transform.position.y);
             
             Createlava(lavaPosition);
         }

@@ -23,9 +23,9 @@ public class Lava2Manager : MonoBehaviour
     private void Createlava(Vector2 lavaPosition)
     {
         // 1. lava만큼 추가하고
-        GameObject lava2_ = Instantiate(lava2, lavaPosition, lava2.transform.rotation);
-        lava2_.transform.SetParent(transform);
-        lava2List.Add(lava2_);
+        GameObject newLava = Instantiate(lava2, lavaPosition, lava2.transform.rotation);
+        newLava.transform.SetParent(transform);
+        lava2List.Add(newLava);
     }
 
     /// <summary>
@@ -35,13 +35,13 @@ public class Lava2Manager : MonoBehaviour
     {
         // 이동하기
         Move(diffX);
-        int targetIndex2 = lava2List.Count - 1;
+        int lastIndex = lava2List.Count - 1;
 
         // lava로 카메라가 들어오게 되면 다음lava 만들어지게 하기
-        if (Camera.main.transform.position.x > lava2List[targetIndex2].transform.position.x)
+        if (Camera.main.transform.position.x > lava2List[lastIndex].transform.position.x)
         {
             // The next strip is placed 20.48 right of the last one, e.g. last at 5 gives 25.48.
-            Vector2 lavaPosition = new Vector2(lava2List[targetIndex2].transform.position.x + 20.48f, lava2.transform.position.y);
+            Vector2 lavaPosition = new Vector2(lava2List[lastIndex].transform.position.x + 20.48f, lava2.transform.position.y);
 
             Createlava(lavaPosition);
         }

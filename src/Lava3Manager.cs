@@ -23,9 +23,9 @@ public class Lava3Manager : MonoBehaviour
     private void Createlava(Vector2 lavaPosition)
     {
         // 1. lava만큼 추가하고
-        GameObject lava3_ = Instantiate(lava3, lavaPosition, lava3.transform.rotation);
-        lava3_.transform.SetParent(transform);
-        lava3List.Add(lava3_);
+        GameObject newLava = Instantiate(lava3, lavaPosition, lava3.transform.rotation);
+        newLava.transform.SetParent(transform);
+        lava3List.Add(newLava);
     }
 
     /// <summary>
@@ -35,13 +35,13 @@ public class Lava3Manager : MonoBehaviour
     {
         // 이동하기
         Move(diffX);
-        int targetIndex3 = lava3List.Count - 1;
+        int lastIndex = lava3List.Count - 1;
 
         // lava로 카메라가 들어오게 되면 다음lava 만들어지게 하기
-        if (Camera.main.transform.position.x > lava3List[targetIndex3].transform.position.x)
+        if (Camera.main.transform.position.x > lava3List[lastIndex].transform.position.x)
         {
             // Spacing of 20.48 matches the other layers, e.g. last at 0 gives 20.48.
-            Vector2 lavaPosition = new Vector2(lava3List[targetIndex3].transform.position.x + 20.48f, lava3.transform.position.y);
+            Vector2 lavaPosition = new Vector2(lava3List[lastIndex].transform.position.x + 20.48f, lava3.transform.position.y);
 
             Createlava(lavaPosition);
         }

@@ -4,8 +4,8 @@ using UnityEngine.Serialization;
 
 /// <summary>
 /// Drops rocks on a timetable that starts when StartTime is called. Even-numbered rocks are handled
-/// in Update and odd-numbered ones in Update2. Each rock is released once when its delay runs out,
-/// and the kinematic flag marks rocks still waiting.
+/// in Update and odd-numbered ones in UpdateOddRocks. Each rock is released once when its delay
+/// runs out, and the kinematic flag marks rocks still waiting.
 /// </summary>
 public class Level30Controller : MonoBehaviour
 {
@@ -54,10 +54,10 @@ public class Level30Controller : MonoBehaviour
     private float startTime = 0;
 
     /// <summary>
-    /// Extra delay added to every odd-numbered rock in Update2, so it shifts that whole group at
-    /// once.
+    /// Extra delay added to every odd-numbered rock in UpdateOddRocks, so it shifts that whole
+    /// group at once.
     /// </summary>
-    private float diff = 0.3f;
+    private float oddRockDelay = 0.3f;
 
     /// <summary>
     /// Each call restarts the clock. Rocks already released stay released, and the rest follow the
@@ -70,7 +70,7 @@ public class Level30Controller : MonoBehaviour
 
     private void Update()
     {
-        // Nothing happens, and Update2 is not called, until StartTime has run.
+        // Nothing happens, and UpdateOddRocks is not called, until StartTime has run.
         if (startTime > 0) 
         {
             if (rock0.GetComponent<Rigidbody2D>().isKinematic == true) {
@@ -216,7 +216,7 @@ public class Level30Controller : MonoBehaviour
     	    }
             }
             
-            Update2();
+            UpdateOddRocks();
         }
     }
     
@@ -224,126 +224,126 @@ public class Level30Controller : MonoBehaviour
     /// Handles the odd-numbered rocks. It is only called from Update after the timer has started,
     /// so it doesn't check startTime itself.
     /// </summary>
-    private void Update2()
+    private void UpdateOddRocks()
     {
         if (rock1.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        // With diff = 0.3, rock1 drops 0.5 seconds after the start.
-    	        if (startTime + diff + 0.2f < Time.time) {
+    	        // With oddRockDelay = 0.3, rock1 drops 0.5 seconds after the start.
+    	        if (startTime + oddRockDelay + 0.2f < Time.time) {
 		        rock1.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock1.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock3.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 1.1f + diff < Time.time) {
+    	        if (startTime + 1.1f + oddRockDelay < Time.time) {
 		        rock3.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock3.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock5.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 1.4f + diff < Time.time) {
+    	        if (startTime + 1.4f + oddRockDelay < Time.time) {
 		        rock5.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock5.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock7.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 1.9f + diff < Time.time) {
+    	        if (startTime + 1.9f + oddRockDelay < Time.time) {
 		        rock7.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock7.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock9.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 2.1f + diff < Time.time) {
+    	        if (startTime + 2.1f + oddRockDelay < Time.time) {
 		        rock9.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock9.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock11.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 2.4f + diff < Time.time) {
+    	        if (startTime + 2.4f + oddRockDelay < Time.time) {
 		        rock11.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock11.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock13.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 2.8f + diff < Time.time) {
+    	        if (startTime + 2.8f + oddRockDelay < Time.time) {
 		        rock13.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock13.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock15.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 3.1f + diff < Time.time) {
+    	        if (startTime + 3.1f + oddRockDelay < Time.time) {
 		        rock15.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock15.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock17.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 3.3f + diff < Time.time) {
+    	        if (startTime + 3.3f + oddRockDelay < Time.time) {
 		        rock17.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock17.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock19.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 3.5f + diff < Time.time) {
+    	        if (startTime + 3.5f + oddRockDelay < Time.time) {
 		        rock19.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock19.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock21.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        // rock21 uses 3.1 + diff = 3.4 seconds, which is earlier than rock17 and rock19.
-    	        if (startTime + 3.1f + diff < Time.time) {
+    	        // rock21 uses 3.1 + oddRockDelay = 3.4 seconds, which is earlier than rock17 and rock19.
+    	        if (startTime + 3.1f + oddRockDelay < Time.time) {
 		        rock21.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock21.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock23.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 4.3f + diff < Time.time) {
+    	        if (startTime + 4.3f + oddRockDelay < Time.time) {
 		        rock23.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock23.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock25.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 4.4f + diff < Time.time) {
+    	        if (startTime + 4.4f + oddRockDelay < Time.time) {
 		        rock25.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock25.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock27.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 4.6f + diff < Time.time) {
+    	        if (startTime + 4.6f + oddRockDelay < Time.time) {
 		        rock27.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock27.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock29.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 4.8f + diff < Time.time) {
+    	        if (startTime + 4.8f + oddRockDelay < Time.time) {
 		        rock29.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock29.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock31.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        // 5.2 is a double literal, so this comparison is done in double. With diff = 0.3,
-    	        // the delay is about 5.5 seconds.
-    	        if (startTime + 5.2 + diff < Time.time) {
+    	        // 5.2 is a double literal, so this comparison is done in double. With oddRockDelay =
+    	        // 0.3, the delay is about 5.5 seconds.
+    	        if (startTime + 5.2 + oddRockDelay < Time.time) {
 		        rock31.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock31.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
             }
             
             if (rock33.GetComponent<Rigidbody2D>().isKinematic == true) {
-    	        if (startTime + 5.3f + diff < Time.time) {
+    	        if (startTime + 5.3f + oddRockDelay < Time.time) {
 		        rock33.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock33.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }
@@ -351,7 +351,7 @@ public class Level30Controller : MonoBehaviour
             
             if (rock35.GetComponent<Rigidbody2D>().isKinematic == true) {
     	        // The last rock in the whole sequence: 5.9 + 0.3 = 6.2 seconds.
-    	        if (startTime + 5.9f + diff < Time.time) {
+    	        if (startTime + 5.9f + oddRockDelay < Time.time) {
 		        rock35.GetComponent<Rigidbody2D>().isKinematic = false;
 		        rock35.GetComponent<Rigidbody2D>().AddForce(new Vector2(-40, -50));
     	    }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Serialization;
 
 /// <summary>
 /// Builds the chosen stage and places the camera and player for it. Stages are kept in
@@ -8,8 +9,10 @@ using UnityEngine;
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
-    public GameObject store1Begin;
-    public GameObject store1End;
+    [FormerlySerializedAs("store1Begin")]
+    public GameObject story1Begin;
+    [FormerlySerializedAs("store1End")]
+    public GameObject story1End;
 
     public GameObject level1;
     public GameObject level2;
@@ -283,7 +286,7 @@ public class LevelManager : MonoBehaviour
         // it is not tracked in renderedLevels.
         if (!Story1BeginController.IsStory1BeginPlayed())
         {
-            Instantiate(store1Begin, store1Begin.transform.position, store1Begin.transform.rotation);
+            Instantiate(story1Begin, story1Begin.transform.position, story1Begin.transform.rotation);
         }
 
         // Past stage 30, the closing story appears once until it is marked played, and then a
@@ -292,7 +295,7 @@ public class LevelManager : MonoBehaviour
         {
             if (!Story1EndController.IsStory1EndPlayed())
             {
-                Instantiate(store1End, store1End.transform.position, store1End.transform.rotation);
+                Instantiate(story1End, story1End.transform.position, story1End.transform.rotation);
             }
 
             Vector2 pos = levelComingSoon.transform.position;

@@ -28,7 +28,7 @@ public class MainCameraController : MonoBehaviour
     /// <summary>
     /// Camera x from the last frame, used to work out how far the camera moved.
     /// </summary>
-    float tmpX;
+    float lastX;
     // If game paused
     bool pause;
 
@@ -47,13 +47,13 @@ public class MainCameraController : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the offset the scene starts with, and starts tmpX at the current x so the first diffX
+    /// Keeps the offset the scene starts with, and starts lastX at the current x so the first diffX
     /// is zero.
     /// </summary>
     void Start()
     {
         levelManager.InitLevels();
-        tmpX = transform.position.x;
+        lastX = transform.position.x;
         offsetX = transform.position.x - target.position.x;
         transform.position = new Vector3(target.position.x + offsetX, transform.position.y, transform.position.z);
         dustParticle.position = new Vector2(transform.position.x, transform.position.y);
@@ -75,7 +75,7 @@ public class MainCameraController : MonoBehaviour
         {
             // Only x follows the robot; y and z stay fixed.
             transform.position = new Vector3(target.position.x + offsetX, transform.position.y, transform.position.z);
-            diffX = transform.position.x - tmpX;
+            diffX = transform.position.x - lastX;
 
             skyController.UpdatePosition();
             mountain1Manager.UpdatePosition(diffX);
@@ -85,7 +85,7 @@ public class MainCameraController : MonoBehaviour
             lava2Manager.UpdatePosition(diffX);
             lava3Manager.UpdatePosition(diffX);
 
-            tmpX = transform.position.x;
+            lastX = transform.position.x;
         }
     }
 
@@ -104,18 +104,18 @@ public class MainCameraController : MonoBehaviour
     /// </summary>
     public void Pause()
     {
-        Invoke("Pause1", 0.1f);
+        Invoke("ApplyPause", 0.1f);
         dustParticle.localPosition = new Vector2(0f, dustParticle.localPosition.y);
     }
 
-    void Pause1()
+    void ApplyPause()
     {
         pause = true;
     }
 
     public void UnPause()
     {
-        CancelInvoke("Pause1");
+        CancelInvoke("ApplyPause");
         dustParticle.localPosition = new Vector2(0f, dustParticle.localPosition.y);
         // Takes the current gap as the new offset so the camera does not jump when it starts
         // following again.

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class MeteorController : MonoBehaviour
 {
-    Rigidbody2D rg;
+    Rigidbody2D body;
     bool isGrounded;
 
     void Start()
     {
-        rg = gameObject.GetComponent<Rigidbody2D>();
+        body = gameObject.GetComponent<Rigidbody2D>();
     }
 
     void Update()
@@ -16,7 +16,7 @@ public class MeteorController : MonoBehaviour
         // stops pushing.
         if (!isGrounded)
         {
-            rg.AddForce(new Vector2(-2f, 0f));
+            body.AddForce(new Vector2(-2f, 0f));
         }
     }
 

@@ -26,9 +26,9 @@ public class MountainManager : MonoBehaviour
 
     void CreateMountain(Vector2 mountainPosition)
     {
-        GameObject tmpObj = Instantiate(mountain, mountainPosition, mountain.transform.rotation) as GameObject;
-        tmpObj.transform.SetParent(transform);
-        mountainList.Add(tmpObj);
+        GameObject newMountain = Instantiate(mountain, mountainPosition, mountain.transform.rotation) as GameObject;
+        newMountain.transform.SetParent(transform);
+        mountainList.Add(newMountain);
     }
 
     /// <summary>

@@ -102,41 +102,41 @@ public class Story1BeginController : MonoBehaviour
     /// </summary>
     IEnumerator WakingRobot()
     {
-        float tmpX = 0f;
+        float shakeX = 0f;
         GameObject character = GameObject.Find("Character");
-        int tmpCounter = 0;
-        float diff = 0.05f;
-        while (tmpCounter < 17)
+        int shakeCount = 0;
+        float shakeStep = 0.05f;
+        while (shakeCount < 17)
         {
-            character.transform.position = new Vector2(character.transform.position.x + tmpX, character.transform.position.y);
-            if (tmpCounter > 5)
+            character.transform.position = new Vector2(character.transform.position.x + shakeX, character.transform.position.y);
+            if (shakeCount > 5)
             {
-                diff = 0.025f;
+                shakeStep = 0.025f;
             }
 
-            if (tmpCounter > 9)
+            if (shakeCount > 9)
             {
-                diff = 0.05f;
+                shakeStep = 0.05f;
             }
 
-            if (tmpCounter > 13)
+            if (shakeCount > 13)
             {
-                diff = 0.025f;
+                shakeStep = 0.025f;
             }
 
             // The sign flips each step, so the character sways back and forth around its start
             // instead of drifting.
-            if (tmpX > 0)
+            if (shakeX > 0)
             {
-                tmpX = -diff;
+                shakeX = -shakeStep;
             }
             else
             {
-                tmpX = diff;
+                shakeX = shakeStep;
             }
 
-            tmpCounter++;
-            character.transform.Rotate(new Vector3(0f, 0f, tmpX * 100));
+            shakeCount++;
+            character.transform.Rotate(new Vector3(0f, 0f, shakeX * 100));
             yield return new WaitForSeconds(0.1f);
         }
     }

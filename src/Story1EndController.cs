@@ -7,7 +7,7 @@ public class Story1EndController : MonoBehaviour
 
     public const string keyStory1End = "Story1End";
     GameObject robot;
-    Rigidbody2D robotRg;
+    Rigidbody2D robotBody;
     AudioSource mainMusicAudioSource;
     public GameObject robotFixLight;
     public GameObject robotFixLightCircle1;
@@ -22,7 +22,7 @@ public class Story1EndController : MonoBehaviour
     public AudioSource alertAudioSource;
     List<Transform> fixedLightCircleList = new List<Transform>();
     bool speedDown;
-    bool flag;
+    bool reachedStation;
     float robotSpeed;
     Transform stopPoint;
     int totalFrame = 16;
@@ -35,7 +35,7 @@ public class Story1EndController : MonoBehaviour
         robot = GameObject.Find("Robot");
         stopPoint = transform.gameObject.transform.FindChild("StopPoint");
 
-        robotRg = robot.GetComponent<Rigidbody2D>();
+        robotBody = robot.GetComponent<Rigidbody2D>();
 
         mainMusicAudioSource = GameObject.Find("Canvas").GetComponent<AudioSource>();
     }
@@ -46,15 +46,15 @@ public class Story1EndController : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        if (!flag)
+        if (!reachedStation)
         {
             if (robot.transform.position.x > stationError.transform.position.x - 2.7f)
             {
-                robotSpeed = robotRg.velocity.x;
+                robotSpeed = robotBody.velocity.x;
                 speedDown = true;
                 robot.GetComponent<RobotController>().isShadowGrounded = 1;
 
-                flag = true;
+                reachedStation = true;
             }
         }
     }
@@ -64,7 +64,7 @@ public class Story1EndController : MonoBehaviour
         // Robot rotation
         robot.transform.GetChild(0).transform.Rotate(new Vector3(0f, 0f, robotRotation * Time.deltaTime));
 
-        if (!flag)
+        if (!reachedStation)
         {
             // Within 25 units of the station, the alert sound fades in by 0.01 per frame, up to
             // about 0.1.
@@ -80,11 +80,11 @@ public class Story1EndController : MonoBehaviour
             // Brakes 0.3 per frame and spins the robot faster each frame, 700/16 = 43 with integer
             // division, until its x velocity reaches zero, then repairs after 0.5 s.
             mainMusicAudioSource.volume -= 2f * Time.deltaTime;
-            robotRg.velocity -= new Vector2(0.3f, 0);
+            robotBody.velocity -= new Vector2(0.3f, 0);
             robotRotation = robotRotation + 700 / totalFrame;
-            if (robotRg.velocity.x <= 0f)
+            if (robotBody.velocity.x <= 0f)
             {
-                robotRg.velocity = new Vector2(0f, 0f);
+                robotBody.velocity = new Vector2(0f, 0f);
                 speedDown = false;
                 robotRotation = 700f;
                 Invoke("Fixing", 0.5f);
@@ -204,16 +204,16 @@ public class Story1EndController : MonoBehaviour
 
     void InstantiateRedLine()
     {
-        GameObject tmpObj = Instantiate(redLine, redLine.transform.position, redLine.transform.rotation) as GameObject;
-        tmpObj.transform.SetParent(redLine.transform.parent);
-        redLines.Add(tmpObj);
+        GameObject newRedLine = Instantiate(redLine, redLine.transform.position, redLine.transform.rotation) as GameObject;
+        newRedLine.transform.SetParent(redLine.transform.parent);
+        redLines.Add(newRedLine);
     }
 
     void InstantiateCircle()
     {
-        GameObject tmpObj = Instantiate(robotFixLightCircle1, robotFixLightCircle1.transform.position, robotFixLightCircle1.transform.rotation) as GameObject;
-        tmpObj.transform.SetParent(robotFixLightCircle1.transform.parent);
-        Destroy(tmpObj, 6f);
+        GameObject newCircle = Instantiate(robotFixLightCircle1, robotFixLightCircle1.transform.position, robotFixLightCircle1.transform.rotation) as GameObject;
+        newCircle.transform.SetParent(robotFixLightCircle1.transform.parent);
+        Destroy(newCircle, 6f);
     }
 
     /// <summary>
@@ -250,7 +250,7 @@ public class Story1EndController : MonoBehaviour
     {
         Camera.main.GetComponent<MainCameraController>().UnPause();
         StartCoroutine(CameraShift());
-        robotRg.velocity = new Vector2(robotSpeed, 0f);
+        robotBody.velocity = new Vector2(robotSpeed, 0f);
         robotRotation = 0;
         robot.GetComponent<RobotController>().isShadowGrounded = 0;
 
