@@ -235,7 +235,7 @@ public class DayNightController : MonoBehaviour {
 		// Canyons and GroundBackManager are looked up under the level passed in. The Mountain
 		// managers are looked up scene-wide, and every block is skipped if its object is absent.
 		if (level.transform.FindChild ("Canyons")) {
-			foreach (Transform child in level.transform.FindChild("Canyons").transform)
+			foreach (Transform child in level.transform.FindChild("Canyons"))
 			{
 				child.GetComponent <SpriteRenderer>().color = groundColor;
 			}
@@ -261,7 +261,7 @@ public class DayNightController : MonoBehaviour {
 		}
 		// The back ground pieces use only the bottom colour, not the top one.
 		if (level.transform.FindChild ("GroundBackManager")) {
-			foreach (Transform child in level.transform.FindChild("GroundBackManager").transform)
+			foreach (Transform child in level.transform.FindChild("GroundBackManager"))
 			{
 				child.GetComponent <SpriteRenderer>().color = groundBackBottomColor;
 			}

@@ -139,8 +139,7 @@ public class EnergyController : MonoBehaviour {
 			RefreshEnergyText ();
 		} else if (!string.IsNullOrEmpty (PlayerPrefs.GetString (ENERGY_TIME_KEY))) {
 			DateTime currentDate = DateTime.Now;
-			long temp = Convert.ToInt64 (PlayerPrefs.GetString (ENERGY_TIME_KEY));
-			DateTime energyTime = DateTime.FromBinary (temp);
+			DateTime energyTime = DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString (ENERGY_TIME_KEY)));
 			PlayerPrefs.SetString (ENERGY_TIME_KEY, null);
 			ComputeTimeLeft (currentDate, energyTime);
 		}
@@ -179,8 +178,7 @@ public class EnergyController : MonoBehaviour {
 		if (!IsFull ()) {
 			// The leftover seconds come off the running countdown. 10 leftover seconds on a fresh
 			// 120 leaves 110 until the next point.
-			int timer = (int)powerTime.TotalSeconds - (timeEnergyOffline * INCREASE_TIME);
-			timeLeft -= timer;
+			timeLeft -= (int)powerTime.TotalSeconds - (timeEnergyOffline * INCREASE_TIME);
 			StartEnergyTimer ();
 		}
 	}

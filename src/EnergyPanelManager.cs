@@ -57,21 +57,21 @@ public class EnergyPanelManager : MonoBehaviour {
     /// Callback of Unity Ads action. Result of rewarded video.
     /// </summary>
     /// <param name="result">Result.</param>
-    private void HandleShowResult(UnityEngine.Advertisements.ShowResult result)
+    private void HandleShowResult(ShowResult result)
     {
 		switch (result)
 		{
             // Energy is granted only for a finished ad. Skipped and failed ads leave the panel
             // open with no reward.
-            case UnityEngine.Advertisements.ShowResult.Finished:
+            case ShowResult.Finished:
                     Debug.Log("[EnergyPanel] The ad was successfully shown.");
 				GameManager.instance.EnergyCtrl.VideoEnergy ();
 				Close (); 
                     break;
-            case UnityEngine.Advertisements.ShowResult.Skipped:
+            case ShowResult.Skipped:
                     Debug.Log("[EnergyPanel] The ad was skipped before reaching the end.");
                     break;
-            case UnityEngine.Advertisements.ShowResult.Failed:
+            case ShowResult.Failed:
                     Debug.LogError("[EnergyPanel] The ad failed to be shown.");
                     break;
 		}

@@ -25,7 +25,7 @@ public class Level20StoneController : MonoBehaviour {
 			edge.SetActive (false);
 			// Dust appears 0.5 units below the stone's centre, with the dust prefab's own
 			// rotation.
-			Instantiate (dust, new Vector2 (gameObject.transform.position.x, gameObject.transform.position.y - 0.5f), dust.transform.rotation);
+			Instantiate (dust, new Vector2 (transform.position.x, transform.position.y - 0.5f), dust.transform.rotation);
 			crack.SetActive (true);
 			// Repeated ground hits during a bounce restart no sound while it is still playing.
 			if (!rockAudio.isPlaying) {

@@ -43,7 +43,7 @@ public class MainCameraController : MonoBehaviour
         lava1Manager = GameObject.Find("Lava1Manager").GetComponent<Lava1Manager>();
         lava2Manager = GameObject.Find("Lava2Manager").GetComponent<Lava2Manager>();
         lava3Manager = GameObject.Find("Lava3Manager").GetComponent<Lava3Manager>();
-        dustParticle = transform.gameObject.transform.FindChild("DustParticle");
+        dustParticle = transform.FindChild("DustParticle");
     }
 
     /// <summary>

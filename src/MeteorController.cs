@@ -7,7 +7,7 @@ public class MeteorController : MonoBehaviour
 
     void Start()
     {
-        body = gameObject.GetComponent<Rigidbody2D>();
+        body = GetComponent<Rigidbody2D>();
     }
 
     void Update()

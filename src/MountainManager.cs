@@ -26,7 +26,7 @@ public class MountainManager : MonoBehaviour
 
     void CreateMountain(Vector2 mountainPosition)
     {
-        GameObject newMountain = Instantiate(mountain, mountainPosition, mountain.transform.rotation) as GameObject;
+        GameObject newMountain = Instantiate(mountain, mountainPosition, mountain.transform.rotation);
         newMountain.transform.SetParent(transform);
         mountainList.Add(newMountain);
     }

@@ -203,6 +203,6 @@ public class Story1BeginController : MonoBehaviour
     /// </summary>
     public static bool IsStory1BeginPlayed()
     {
-        return PlayerPrefs.GetInt(keyStory1Begin, 0) == 0 ? false : true;
+        return PlayerPrefs.GetInt(keyStory1Begin, 0) != 0;
     }
 }

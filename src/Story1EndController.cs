@@ -33,7 +33,7 @@ public class Story1EndController : MonoBehaviour
     void Start()
     {
         robot = GameObject.Find("Robot");
-        stopPoint = transform.gameObject.transform.FindChild("StopPoint");
+        stopPoint = transform.FindChild("StopPoint");
 
         robotBody = robot.GetComponent<Rigidbody2D>();
 
@@ -62,7 +62,7 @@ public class Story1EndController : MonoBehaviour
     void Update()
     {
         // Robot rotation
-        robot.transform.GetChild(0).transform.Rotate(new Vector3(0f, 0f, robotRotation * Time.deltaTime));
+        robot.transform.GetChild(0).Rotate(new Vector3(0f, 0f, robotRotation * Time.deltaTime));
 
         if (!reachedStation)
         {
@@ -157,9 +157,9 @@ public class Story1EndController : MonoBehaviour
     void FixedLightUp()
     {
         stationFixedLight.SetActive(true);
-        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle1").transform);
-        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle2").transform);
-        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle3").transform);
+        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle1"));
+        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle2"));
+        fixedLightCircleList.Add(stationFixedLight.transform.FindChild("StationFixedLightCircle3"));
     }
 
     void GreenLightUp()
@@ -204,14 +204,14 @@ public class Story1EndController : MonoBehaviour
 
     void InstantiateRedLine()
     {
-        GameObject newRedLine = Instantiate(redLine, redLine.transform.position, redLine.transform.rotation) as GameObject;
+        GameObject newRedLine = Instantiate(redLine, redLine.transform.position, redLine.transform.rotation);
         newRedLine.transform.SetParent(redLine.transform.parent);
         redLines.Add(newRedLine);
     }
 
     void InstantiateCircle()
     {
-        GameObject newCircle = Instantiate(robotFixLightCircle1, robotFixLightCircle1.transform.position, robotFixLightCircle1.transform.rotation) as GameObject;
+        GameObject newCircle = Instantiate(robotFixLightCircle1, robotFixLightCircle1.transform.position, robotFixLightCircle1.transform.rotation);
         newCircle.transform.SetParent(robotFixLightCircle1.transform.parent);
         Destroy(newCircle, 6f);
     }
@@ -264,6 +264,6 @@ public class Story1EndController : MonoBehaviour
 
     public static bool IsStory1EndPlayed()
     {
-        return PlayerPrefs.GetInt(keyStory1End, 0) == 0 ? false : true;
+        return PlayerPrefs.GetInt(keyStory1End, 0) != 0;
     }
 }
