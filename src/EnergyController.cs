@@ -319,7 +319,7 @@ public class EnergyController : MonoBehaviour {
 		} else {
 			energyText.text = energy.ToString ();
 			// The bar is 60 units wide at 100 energy. For example, 45 energy gives 27.
-			energyProgress.sizeDelta = new Vector2 (60 * (energy / 100f), energyProgress.sizeDelta.y);
+			energyProgress.sizeDelta = new Vector2 (60 * (energy / (float)MAX_ENERGY), energyProgress.sizeDelta.y);
 		}
 	}
 
@@ -388,7 +388,7 @@ public class EnergyController : MonoBehaviour {
 			// When the countdown reaches 0, one energy is added and a full 120 second countdown
 			// starts again. The loop ends once energy is full.
 			if (timeLeft <= 0) {
-				AddEnergy (1);
+				AddEnergy (energyForIncreaseTime);
 				RefreshEnergyText ();
 				timeLeft = INCREASE_TIME;
 			}
@@ -396,7 +396,7 @@ public class EnergyController : MonoBehaviour {
 			timeLeft--;
 			int minutes = (int)timeLeft / 60;
 			int seconds = (int)timeLeft % 60;
-			energyTimeText.text = string.Format (Localization.GetString ("nextEnergyTimeA"), string.Format ("{0:0}:{1:00}", minutes, seconds));
+			energyTimeText.text = string.Format (Localization.GetString (Localization.nextEnergyTimeA), string.Format ("{0:0}:{1:00}", minutes, seconds));
 
 			yield return new WaitForSeconds (1f);
 		}

@@ -43,6 +43,6 @@ public class EnergyStatus : MonoBehaviour {
 		energy = PlayerPrefs.GetInt (EnergyController.ENERGY_KEY, 0);
 		energyText.text = energy.ToString ();
 		// Same scale as EnergyController: 60 units wide at 100 energy.
-		energyProgress.sizeDelta = new Vector2 (60 * (energy / 100f), energyProgress.sizeDelta.y);
+		energyProgress.sizeDelta = new Vector2 (60 * (energy / (float)EnergyController.MAX_ENERGY), energyProgress.sizeDelta.y);
 	}
 }

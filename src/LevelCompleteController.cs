@@ -59,7 +59,7 @@ public class LevelCompleteController : MonoBehaviour
 
     private void OnEnable()
     {
-        titleText.text = string.Format(Localization.GetString("levelCompletedU"), GameManager.instance.LastCompletedLevelNumber);
+        titleText.text = string.Format(Localization.GetString(Localization.levelCompletedU), GameManager.instance.LastCompletedLevelNumber);
         scoreText.text = GameManager.instance.ScoreMngr.GetLastScore().ToString();
         attemptsText.text = GameManager.instance.ScoreMngr.GetLastAttempts().ToString();
         int bestScore = GameManager.instance.ScoreMngr.GetBestScore(GameManager.instance.LastCompletedLevelNumber);
